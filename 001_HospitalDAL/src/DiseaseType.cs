@@ -1,0 +1,16 @@
+namespace Hospital.DAL
+{
+    /// <summary>
+    /// Mapped by DiseaseTypeMap and queried through MediaHDBContext.DiseaseTypes.
+    /// </summary>
+    public class DiseaseType
+    {
+        public long ID { get; set; }
+        public string Name { get; set; }
+        public string C1 { get; set; }
+        public string C2 { get; set; }
+        public string C3 { get; set; }
+        public string C4 { get; set; }
+        public string C5 { get; set; }
+    }
+}
