@@ -11,6 +11,7 @@ root=$(dirname "$here")
 dir=$here/.mariadb
 base=$dir/root
 sock=$dir/mariadbd.sock
+pidfile=$dir/mariadbd.pid
 conn=$(grep -o 'connectionString="[^"]*"' "$root/002_HospitalWebService/Web.config")
 setting() { echo "$conn" | grep -oP "[\";]$1=\K[^;\"]*"; }
 port=$(setting port); db=$(setting database); user=$(setting uid); pass=$(setting pwd)
@@ -19,7 +20,11 @@ running() { client -e 'SELECT 1' >/dev/null 2>&1; }
 
 case "${1:-start}" in
   running) running; exit ;;
-  stop) if running; then client -e 'SHUTDOWN'; fi; exit ;;
+  stop)
+    pid=$(cat "$pidfile" 2>/dev/null || true)
+    if running; then client -e 'SHUTDOWN'; fi
+    for _ in $(seq 60); do [ -n "$pid" ] && kill -0 "$pid" 2>/dev/null || break; sleep 1; done
+    exit ;;
 esac
 
 if [ ! -x "$base/usr/sbin/mariadbd" ]; then
@@ -39,7 +44,7 @@ if [ ! -d "$dir/data/mysql" ]; then
 fi
 if ! running; then
   nohup "$base/usr/sbin/mariadbd" --no-defaults --basedir="$base/usr" --datadir="$dir/data" --user=root \
-    --bind-address=127.0.0.1 --port="$port" --socket="$sock" --skip-name-resolve \
+    --bind-address=127.0.0.1 --port="$port" --socket="$sock" --pid-file="$pidfile" --skip-name-resolve \
     --lc-messages-dir="$base/usr/share/mysql" > "$dir/mariadbd.log" 2>&1 < /dev/null &
   for _ in $(seq 60); do running && break; sleep 1; done
   running || { cat "$dir/mariadbd.log"; exit 1; }
