@@ -193,8 +193,8 @@ namespace Hospital.Tests
             Assert.Empty(service.GetOrgByMedicalID((Base + 1).ToString()));
             using (var db = Db())
             {
-                Assert.Equal(5, db.Medicals.Count(x => x.ID >= Base) + db.DiseaseTypes.Count(x => x.ID >= Base) + db.AllTypes.Count(x => x.ID >= Base)
-                    + db.BodyTypes.Count(x => x.ID >= Base) + db.OrganizationTypes.Count(x => x.ID >= Base));
+                Assert.True(db.Medicals.Any(x => x.ID == Base + 1) && db.DiseaseTypes.Any(x => x.ID == Base + 2) && db.AllTypes.Any(x => x.ID == Base + 3)
+                    && db.BodyTypes.Any(x => x.ID == Base + 4) && db.OrganizationTypes.Any(x => x.ID == Base + 5));
             }
         }
 
