@@ -78,6 +78,15 @@ namespace Hospital.Tests
             Assert.Contains(service.GetAllTypeByKey(""), a => a.ID == Base + 3);
             Assert.Contains(service.GetBodyType(""), b => b.ID == Base + 4);
             Assert.Contains(service.GetOrganizationType(""), o => o.ID == Base + 5);
+
+            // A database error reaches the caller instead of an empty list.
+            Sql("RENAME TABLE Medical TO Medical_Hidden");
+            try
+            {
+                Assert.ThrowsAny<Exception>(() => service.GetMedicalByKey(""));
+                Assert.ThrowsAny<Exception>(() => service.GetMedicalByDiseaseTypeID((Base + 2).ToString()));
+            }
+            finally { Sql("RENAME TABLE Medical_Hidden TO Medical"); }
         }
 
         [Fact]

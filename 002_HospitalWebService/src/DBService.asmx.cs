@@ -43,6 +43,7 @@ namespace Hospital.WebService
             catch (Exception ex)
             {
                 NTrace.LogError(ex.ToString());
+                throw;
             }
             return result;
         }
@@ -73,6 +74,7 @@ namespace Hospital.WebService
             catch (Exception ex)
             {
                 NTrace.LogError(ex.ToString());
+                throw;
             }
             return result;
         }
@@ -103,6 +105,7 @@ namespace Hospital.WebService
             catch (Exception ex)
             {
                 NTrace.LogError(ex.ToString());
+                throw;
             }
             return result;
         }
@@ -133,6 +136,7 @@ namespace Hospital.WebService
             catch (Exception ex)
             {
                 NTrace.LogError(ex.ToString());
+                throw;
             }
             return result;
         }
@@ -163,6 +167,7 @@ namespace Hospital.WebService
             catch (Exception ex)
             {
                 NTrace.LogError(ex.ToString());
+                throw;
             }
             return result;
         }
@@ -196,6 +201,7 @@ namespace Hospital.WebService
             catch (Exception ex)
             {
                 NTrace.LogError(ex.ToString());
+                throw;
             }
             return result;
         }
@@ -222,6 +228,7 @@ namespace Hospital.WebService
             catch (Exception ex)
             {
                 NTrace.LogError(ex.ToString());
+                throw;
             }
             return result;
         }
@@ -248,6 +255,7 @@ namespace Hospital.WebService
             catch (Exception ex)
             {
                 NTrace.LogError(ex.ToString());
+                throw;
             }
             return result;
         }
@@ -281,6 +289,7 @@ namespace Hospital.WebService
             catch (Exception ex)
             {
                 NTrace.LogError(ex.ToString());
+                throw;
             }
             return result;
         }
@@ -307,6 +316,7 @@ namespace Hospital.WebService
             catch (Exception ex)
             {
                 NTrace.LogError(ex.ToString());
+                throw;
             }
             return result;
         }
@@ -335,6 +345,7 @@ namespace Hospital.WebService
             catch (Exception ex)
             {
                 NTrace.LogError(ex.ToString());
+                throw;
             }
             return result;
         }
