@@ -7,10 +7,10 @@ set -euo pipefail
 cd "$(dirname "$0")"
 PORT=${PORT:-8080}
 FASTCGI_PORT=${FASTCGI_PORT:-9000}
-app=$PWD/002_HospitalWebService
+app=$PWD/Hospital.WebService
 run=$PWD/.run
 bash deps.sh
-dotnet build "$app/002_HospitalWebService.csproj"
+dotnet build "$app/Hospital.WebService.csproj"
 mkdir -p "$run"
 pids=()
 stop_db=false

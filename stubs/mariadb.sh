@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Stand-in for SQL Server (see README): a MariaDB 10.5 server from Debian 11's packages, kept in
-# stubs/.mariadb, on 127.0.0.1 at the port that 002_HospitalWebService/Web.config names, with the
-# database, the service's user and the schema of 001_HospitalDAL/sql/schema.sql.
+# stubs/.mariadb, on 127.0.0.1 at the port that Hospital.WebService/Web.config names, with the
+# database, the service's user and the schema of Hospital.DAL/sql/schema.sql.
 #   mariadb.sh          fetch, initialise and start it when needed, then create what is missing
 #   mariadb.sh running  exit 0 when it answers
 #   mariadb.sh stop     shut it down
@@ -12,7 +12,7 @@ dir=$here/.mariadb
 base=$dir/root
 sock=$dir/mariadbd.sock
 pidfile=$dir/mariadbd.pid
-conn=$(grep -o 'connectionString="[^"]*"' "$root/002_HospitalWebService/Web.config")
+conn=$(grep -o 'connectionString="[^"]*"' "$root/Hospital.WebService/Web.config")
 setting() { echo "$conn" | grep -oP "[\";]$1=\K[^;\"]*"; }
 port=$(setting port); db=$(setting database); user=$(setting uid); pass=$(setting pwd)
 client() { mariadb --no-defaults --socket="$sock" -uroot "$@"; }
@@ -54,4 +54,4 @@ CREATE DATABASE IF NOT EXISTS \`$db\` CHARACTER SET utf8mb4;
 CREATE USER IF NOT EXISTS '$user'@'%' IDENTIFIED BY '$pass';
 GRANT ALL ON \`$db\`.* TO '$user'@'%';
 SQL
-client "$db" < "$root/001_HospitalDAL/sql/schema.sql"
+client "$db" < "$root/Hospital.DAL/sql/schema.sql"
