@@ -45,7 +45,7 @@ namespace Hospital.WebService
             // HasError is false until a nonempty exception text is assigned.
             this.Exception = "";
             // For OutResultBool this is false; for reference types, null.
-            this.FunctionResult = default(T); ;
+            this.FunctionResult = default(T);
         }
     }
 
